@@ -5,7 +5,6 @@ using iFruitAddon2;
 
 public static class Program
 {
-    // Arguments: <wanted level> <money> [mission] [russian] [calls]
     public static void Main(string[] args)
     {
         Console.OutputEncoding = new UTF8Encoding(false);

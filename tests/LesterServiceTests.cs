@@ -25,13 +25,6 @@ public class LesterServiceTests
         lester.RaiseTick();
     }
 
-    private LesterService CallFixer(int wanted, int money)
-    {
-        LesterService lester = new LesterService();
-        CallFixer(lester, wanted, money);
-        return lester;
-    }
-
     [Fact]
     public void LoadingShowsTickerAndHelpText()
     {
@@ -43,7 +36,7 @@ public class LesterServiceTests
     [Fact]
     public void TwoStarsArePaidAndCleared()
     {
-        CallFixer(2, 3000);
+        CallFixer(new LesterService(), 2, 3000);
         Assert.Equal(2000, Game.Player.Money);
         Assert.Equal(0, Game.Player.Wanted.WantedLevel);
         Assert.Contains("The cops were temporarily blinded.", output.ToString());
@@ -53,7 +46,7 @@ public class LesterServiceTests
     [Fact]
     public void ThreeStarsAreClearedFullyOrInPart()
     {
-        CallFixer(3, 3000);
+        CallFixer(new LesterService(), 3, 3000);
         int level = Game.Player.Wanted.WantedLevel;
         Assert.Equal(1500, Game.Player.Money);
         Assert.Contains(level == 0 ? "The cops were temporarily blinded." : "I was able to remove only part of the noise.", output.ToString());
@@ -67,7 +60,7 @@ public class LesterServiceTests
     public void RefusalsTakeNothing(int wanted, int money, bool mission, string line)
     {
         Game.IsMissionActive = mission;
-        CallFixer(wanted, money);
+        CallFixer(new LesterService(), wanted, money);
         Assert.Contains(line, output.ToString());
         Assert.Equal(money, Game.Player.Money);
         Assert.Equal(wanted, Game.Player.Wanted.WantedLevel);
@@ -76,7 +69,8 @@ public class LesterServiceTests
     [Fact]
     public void SecondCallRightAfterPaidOneIsBusy()
     {
-        LesterService lester = CallFixer(1, 3000);
+        LesterService lester = new LesterService();
+        CallFixer(lester, 1, 3000);
         CallFixer(lester, 2, 2500);
         Assert.Contains("I'm busy. Call me back.", output.ToString());
         Assert.Equal(2500, Game.Player.Money);
@@ -86,7 +80,7 @@ public class LesterServiceTests
     [Fact]
     public void FiveStarsAreTooHotOrPaid()
     {
-        CallFixer(5, 3000);
+        CallFixer(new LesterService(), 5, 3000);
         if (output.ToString().Contains("It's too hot. I can't help you now."))
         {
             Assert.Equal(3000, Game.Player.Money);
@@ -101,7 +95,7 @@ public class LesterServiceTests
     public void RussianGameGetsRussianTexts()
     {
         Game.Language = Language.Russian;
-        CallFixer(0, 3000);
+        CallFixer(new LesterService(), 0, 3000);
         Assert.Contains("Сервис Лестера загружен.", output.ToString());
         Assert.Contains("ты не в розыске.", output.ToString());
     }
