@@ -50,7 +50,7 @@ public class LesterService : Script
         }
     }
 
-    private void SMS(string text, int duraction)
+    private void SMS(string text, int duration)
     {
         if (Game.Language == Language.Russian)
         {
@@ -63,7 +63,7 @@ public class LesterService : Script
 		    text = text.Replace("The cops were temporarily blinded.", "Полицейские были ослеплены.");
         }
         
-        Screen.ShowSubtitle("~b~Lester:~s~ " + text, duraction);
+        Screen.ShowSubtitle("~b~Lester:~s~ " + text, duration);
     }
 
     private void SMSs(string text)
