@@ -27,7 +27,7 @@ public class LesterService : Script
 
         this.Tick += OnTick;
 
-        SMSs("Lester's service loaded. Call the Fixer to remove your wanted level.");
+        Notify("Lester's service loaded. Call the Fixer to remove your wanted level.");
         Screen.ShowHelpText("Call the ~b~Fixer~s~ to remove your wanted level.", 5000);
     }
 
@@ -50,7 +50,7 @@ public class LesterService : Script
         }
     }
 
-    private void SMS(string text, int duration)
+    private void Say(string text, int duration)
     {
         if (Game.Language == Language.Russian)
         {
@@ -66,7 +66,7 @@ public class LesterService : Script
         Screen.ShowSubtitle("~b~Lester:~s~ " + text, duration);
     }
 
-    private void SMSs(string text)
+    private void Notify(string text)
     {
         if (Game.Language == Language.Russian)
         {
@@ -91,7 +91,7 @@ public class LesterService : Script
         if (Game.IsMissionActive)
         {
             Wait(1000);
-            SMS("I can't help you during a mission. Get out of there first.", 3000);
+            Say("I can't help you during a mission. Get out of there first.", 3000);
             PlaySound("call_mission");
             Wait(3000);
             EndCallSafe();
@@ -101,7 +101,7 @@ public class LesterService : Script
         if (DateTime.Now - lastUseTime < cooldown)
         {
             Wait(1000);
-            SMS("I'm busy. Call me back.", 2000);
+            Say("I'm busy. Call me back.", 2000);
             PlaySound("call_busy");
             Wait(2000);
             EndCallSafe();
@@ -113,7 +113,7 @@ public class LesterService : Script
         if (wanted == 0)
         {
             Wait(1000);
-            SMS("You don't have a wanted list.", 2000);
+            Say("You don't have a wanted list.", 2000);
             PlaySound("call_no_wanted");
             Wait(2000);
             EndCallSafe();
@@ -126,7 +126,7 @@ public class LesterService : Script
             if (tooHot)
             {
                 Wait(1000);
-                SMS("It's too hot. I can't help you now.", 2000);
+                Say("It's too hot. I can't help you now.", 2000);
                 PlaySound("call_too_hot");
                 Wait(2000);
                 EndCallSafe();
@@ -140,7 +140,7 @@ public class LesterService : Script
         if (playerMoney < price)
         {
             Wait(1000);
-            SMS("Not enough money. Need $" + price + ".", 2000);
+            Say("Not enough money. Need $" + price + ".", 2000);
             PlaySound("call_no_money");
             Wait(2000);
             EndCallSafe();
@@ -148,7 +148,7 @@ public class LesterService : Script
         }
 
         Game.Player.Money = playerMoney - price;
-        SMSs("I'm taking you off the wanted list for $" + price + ".");
+        Notify("I'm taking you off the wanted list for $" + price + ".");
 
         if (wanted >= 3)
         {
@@ -163,7 +163,7 @@ public class LesterService : Script
                 Game.Player.Wanted.SetWantedLevel(newLevel, false);
                 Game.Player.Wanted.ApplyWantedLevelChangeNow(false);
 
-                SMS("I was able to remove only part of the noise.", 2000);
+                Say("I was able to remove only part of the noise.", 2000);
                 PlaySound("call_partial");
                 lastUseTime = DateTime.Now;
                 Wait(2000);
@@ -176,7 +176,7 @@ public class LesterService : Script
         Game.Player.Wanted.ApplyWantedLevelChangeNow(false);
 
         Wait(1000);
-        SMS("The cops were temporarily blinded.", 2000);
+        Say("The cops were temporarily blinded.", 2000);
         PlaySound("call_full");
 
         lastUseTime = DateTime.Now;
